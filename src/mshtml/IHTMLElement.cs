@@ -5,6 +5,7 @@ namespace mshtml
     using System.Runtime.InteropServices;
 
     [ComImport, Guid("3050F1FF-98B5-11CF-BB82-00AA00BDCE0B"), TypeIdentifier]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IHTMLElement
     {
         // Properties:
